@@ -69,15 +69,14 @@ public class RankCalculatorController : MonoBehaviour {
 	/// </summary>
 	RankOfVehical[] rankOfVehicals(RankOfVehical[] cVehicals)
 	{
-		RankOfVehical[] sortedVehical=new RankOfVehical[cVehicals.Length];
-
-		RankOfVehical[] lapWiseSorted=sortInLapWiseOrder(cVehicals,true);
+		// Each pass sorts what the pass before returned.
+		RankOfVehical[] sortedVehical=sortInLapWiseOrder(cVehicals,true);
 		int previousignIndex=-1;
 		int nexignIndex=-1;
 
 
 		do{
-			int[] lapValuesA=getSameLapIndex(lapWiseSorted,previousignIndex);
+			int[] lapValuesA=getSameLapIndex(sortedVehical,previousignIndex);
 			nexignIndex=previousignIndex;
 			previousignIndex=lapValuesA[1];
 			
@@ -94,26 +93,23 @@ public class RankCalculatorController : MonoBehaviour {
 				}
 				// The end index is exclusive in previousignIndex, so one is taken off to give the
 				// last index of the group.
-				RankOfVehical[] checkpointWiseSorted=sortInCheckpointWiseOrder(lapWiseSorted,nexignIndex,previousignIndex-1,true);
-				int cpSecondpreviousignIndex=-1;
-				int cpSecondnexignIndex=-1;
+				sortedVehical=sortInCheckpointWiseOrder(sortedVehical,nexignIndex,previousignIndex-1,true);
+				int cpSecondpreviousignIndex=nexignIndex;
+				int cpSecondnexignIndex=nexignIndex;
 				do{
-					int[] checkPointValueA=getSameCheckpointIndex(checkpointWiseSorted,cpSecondpreviousignIndex);
+					int[] checkPointValueA=getSameCheckpointIndex(sortedVehical,cpSecondpreviousignIndex);
 					cpSecondnexignIndex=cpSecondpreviousignIndex;
-					cpSecondpreviousignIndex=checkPointValueA[1];
+					// A checkpoint group ends with its lap group.
+					cpSecondpreviousignIndex=Math.Min(checkPointValueA[1],previousignIndex);
 					
-					if(cpSecondnexignIndex<0)
-					{
-						cpSecondnexignIndex=0;
-					}
 					// Ascending, so within a checkpoint the car nearest to its next checkpoint
 					// ranks first.
-					sortedVehical=sortInDistanceWiseOrder(checkpointWiseSorted,cpSecondnexignIndex,cpSecondpreviousignIndex-1,false);
+					sortedVehical=sortInDistanceWiseOrder(sortedVehical,cpSecondnexignIndex,cpSecondpreviousignIndex-1,false);
 					
-				}while((cpSecondpreviousignIndex+1)<checkpointWiseSorted.Length);
+				}while(cpSecondpreviousignIndex<previousignIndex);
 
 			}
-		}while((previousignIndex+1)<lapWiseSorted.Length);
+		}while((previousignIndex+1)<sortedVehical.Length);
 
 
 

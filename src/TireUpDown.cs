@@ -5,6 +5,7 @@ public partial class TireUpDown : MonoBehaviour {
 	public float tireUpSpeed=0.1f;
 	public float tireDownSpeed=0.1f;
 	Vector3 rotationAngle=Vector3.zero;
+	Vector3 openAngle, closeAngle;
 
 
 	/// <summary>

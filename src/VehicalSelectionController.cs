@@ -225,6 +225,8 @@ public class VehicalSelectionController : MonoBehaviour
 
     void setSelectionBtns(bool isSelected)
     {
+        SelectBtn.SetActive(!isSelected);
+        SelectedBtn.SetActive(isSelected);
     }
 
     void checkAndEnableSelectionBtn()
@@ -241,6 +243,17 @@ public class VehicalSelectionController : MonoBehaviour
 
     void checkAndEnableBuyBtn()
     {
+        // A locked bus shows only Buy.
+        if (playerPrefs.getUnlockedBus(vehicalIndex) != 1)
+        {
+            buyBtn.SetActive(true);
+            SelectBtn.SetActive(false);
+            SelectedBtn.SetActive(false);
+        }
+        else
+        {
+            buyBtn.SetActive(false);
+        }
     }
 
     void setSelectedVehicalPlayerPrefs()

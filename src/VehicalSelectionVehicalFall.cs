@@ -3,6 +3,7 @@ using UnityEngine;
 public partial class VehicalSelectionVehicalFall : MonoBehaviour {
 
 	public ParticleSystem[] waterParticals;
+	Vector3 startingPos;
 
 
 	void Start () {

@@ -19,6 +19,8 @@ public class WWI_Controller : MonoBehaviour {
 			WWI_BoxInfo tmpOutScript =  points[i].outBox.gameObject.AddComponent<WWI_BoxInfo>();
 			tmpOutScript._index=i;
 		}
+		// The arrow starts at the first point.
+		restartWWI();
 	}
 	
 	// Update is called once per frame
