@@ -29,10 +29,11 @@ public static class Program
 
 	public static void Main()
 	{
-		race();
+		// The garage first: the bus chosen there is saved and is the one the race shows.
+		garage();
 		Engine.Reset();
 		shown.Clear();
-		garage();
+		race();
 	}
 
 	static void race()
@@ -49,7 +50,7 @@ public static class Program
 		UIManager ui = scene.ui;
 		ui.showLoadingScreen();
 		ui.closeLoadingScreen();
-		ui.showStartingPopup(new[] { "You", "Alex", "Sara" }, new[] { "Bus 1", "Computer Bus 1", "Computer Bus 2" });
+		ui.showStartingPopup(new[] { "You", "Alex", "Sara" }, new[] { scene.userCar.name, "Computer Bus 1", "Computer Bus 2" });
 		Console.WriteLine("  starting popup: " + string.Join(", ", ui.startingPopupUI.drivers.Select((d, i) => d.text + " in " + ui.startingPopupUI.vehicals[i].text)));
 		ui.closeStartingPopup();
 		for (int i = 0; i < ui.countdown.Length; i++)
@@ -82,10 +83,10 @@ public static class Program
 			tick();
 			show("ranking", string.Join(" ", ui.rankDetail.rankDetails.Where(d => d.name.text != "").Select(d => d.no.text + "." + d.name.text)));
 			show("position", ui.playerPosText.text);
-			show("lap", scene.gameManager.currentLapTime.text + "   best: " + scene.gameManager.playerBestTime.text + "   time: " + ui.timer.timerText.text);
+			show("lap", scene.gameManager.currentLapTime.text + "   best: " + scene.gameManager.playerBestTime.text);
 			show("arrow", "at point " + scene.wwi.currentPoint + " " + scene.wwi.arrow.transform.position);
 		}
-		Console.WriteLine("  game over, rank / driver / vehicle / best lap / total:");
+		Console.WriteLine("  game over at " + ui.timer.timerText.text + " on the HUD timer; rank / driver / vehicle / best lap / total:");
 		GameoverPopupUI over = ui.gameoverPopupUI;
 		for (int i = 0; i < over.drivers.Length && over.drivers[i].text != ""; i++)
 			Console.WriteLine("    {0} {1,-5} {2,-15} {3,-10} {4}", over.rankNos[i].text, over.drivers[i].text, over.vehicals[i].text, over.bestLapTime[i].text, over.totalTime[i].text);
@@ -129,6 +130,7 @@ public static class Program
 		Console.WriteLine("  3 s on, awarded dialogue: " + (scene.watchVideo.awardedDialogue.activeSelf ? "shown" : "hidden"));
 		click("buy bus 2", garage.selectVehical);
 		click("yes", garage.buyYesClick);
+		click("select bus 2", garage.selectVehical);
 		click("level selection", garage.openLevelSelection);
 		Console.WriteLine("  last sound: " + scene.sound.audioSource.clip.name);
 	}

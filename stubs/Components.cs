@@ -15,18 +15,16 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public float distance;
-		public Vector3 point;
 		public Collider collider;
 	}
 
-	/// <summary>A box of `size` round its transform's position (plus center), kept axis-aligned.</summary>
+	/// <summary>A box of `size` round its transform's position, kept axis-aligned.</summary>
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public Vector3 center;
 		public Vector3 size = new Vector3(1, 1, 1);
-		internal Vector3 min { get { return transform.position + center - size * 0.5f; } }
-		internal Vector3 max { get { return transform.position + center + size * 0.5f; } }
+		internal Vector3 min { get { return transform.position - size * 0.5f; } }
+		internal Vector3 max { get { return transform.position + size * 0.5f; } }
 		internal bool overlaps(Collider other)
 		{
 			for (int a = 0; a < 3; a++)
@@ -65,7 +63,7 @@ namespace UnityEngine
 					far = Math.Min(far, Math.Max(t1, t2));
 				}
 				if (near <= far && near < hitInfo.distance)
-					hitInfo = new RaycastHit { distance = near, point = origin + dir * near, collider = c };
+					hitInfo = new RaycastHit { distance = near, collider = c };
 			}
 			return hitInfo.collider != null;
 		}

@@ -158,7 +158,7 @@ namespace UnityEngine
 		static int frame;
 
 		/// <summary>Calls the named method of the script, private or inherited, if it has one.</summary>
-		public static void send(MonoBehaviour target, string message, params object[] args)
+		internal static void send(MonoBehaviour target, string message, params object[] args)
 		{
 			for (Type t = target.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 			{
@@ -166,8 +166,7 @@ namespace UnityEngine
 					.FirstOrDefault(x => x.Name == message && x.GetParameters().Length == args.Length);
 				if (m != null)
 				{
-					try { m.Invoke(target, args); }
-					catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+					m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
 					return;
 				}
 			}

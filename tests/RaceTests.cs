@@ -64,7 +64,7 @@ public class RaceTests : SceneTest
 		Assert.Equal(-1, user.nextCheckPoint);
 		Assert.Equal(3f, user.bestLapTime);
 		Assert.Equal("2/2", scene.gameManager.currentLapTime.text);
-		Assert.Matches("^01:(29|[34][0-9])$", scene.gameManager.playerBestTime.text);
+		Assert.Matches("^01:(29|3[0-9]|4[0-4])$", scene.gameManager.playerBestTime.text);
 		Assert.False(scene.ui.gameoverPopupUI.main.activeSelf);
 
 		drive(scene.computerCars[0], 0, 10);
@@ -131,7 +131,7 @@ public class RaceTests : SceneTest
 		Transform tire = scene.userCar.transform.Cast<Transform>().First();
 		Assert.Equal(270, tire.localRotation.eulerAngles.z, 2);
 		drive(scene.userCar, 190, 200);
-		Assert.Equal(0, Quaternion.Inverse(tire.localRotation).eulerAngles.z % 360, 2);
+		Assert.Equal(1, Math.Abs(tire.localRotation.w), 4);
 	}
 
 	[Fact]
