@@ -95,7 +95,7 @@ public class RankCalculatorController : MonoBehaviour {
 				// last index of the group.
 				sortedVehical=sortInCheckpointWiseOrder(sortedVehical,nexignIndex,previousignIndex-1,true);
 				int cpSecondpreviousignIndex=nexignIndex;
-				int cpSecondnexignIndex=nexignIndex;
+				int cpSecondnexignIndex=-1;
 				do{
 					int[] checkPointValueA=getSameCheckpointIndex(sortedVehical,cpSecondpreviousignIndex);
 					cpSecondnexignIndex=cpSecondpreviousignIndex;
