@@ -39,11 +39,11 @@ public class VehicalSelectionController : MonoBehaviour
     {
        
         sharedContent.updateCoins();
-        selectedVehical = 0;
+        selectedVehical = playerPrefs.getSelectedBus();
         vehicalIndex = selectedVehical;
 
-        backBtn.SetActive(false);
-        nextBtn.SetActive(true);
+        backBtn.SetActive(vehicalIndex > 0);
+        nextBtn.SetActive(vehicalIndex < vehicals.Length - 1);
 
 
         // Bus 0 is marked unlocked on every enable so the player always owns at least one bus and
@@ -80,10 +80,10 @@ public class VehicalSelectionController : MonoBehaviour
             }
         }
 
-        // Shows bus 0 because vehicalIndex is reset to 0 above; OnDisable hides every bus, so only
+        // Shows the saved bus, as vehicalIndex is set to it above; OnDisable hides every bus, so only
         // this one is visible.
-        vehicals[0].vehical.SetActive(true);
-        vehicals[0].vehicalModel.SetActive(true);
+        vehicals[vehicalIndex].vehical.SetActive(true);
+        vehicals[vehicalIndex].vehicalModel.SetActive(true);
 
         setSelectionBtns(true);
         checkAndEnableBuyBtn();

@@ -35,8 +35,8 @@ public class WWI_Vehical : MonoBehaviour {
 	void Update () {
 		float tmpDiff=getPosDifference(getPosDifference(this.gameObject.transform.localRotation.eulerAngles.y,mainDiff),wwiControllerScript.arrow.transform.localRotation.eulerAngles.y);
 		// Angles are compared as raw 0-360 Euler values, so the test holds for small differences
-		// and for those above 180.
-		if((tmpDiff>0 && tmpDiff<15) || (tmpDiff>180 && tmpDiff<360))
+		// and for those just under 360.
+		if((tmpDiff>0 && tmpDiff<15) || (tmpDiff>345 && tmpDiff<360))
 		{
 			// The flag makes each event fire only when the state flips.
 			if(correctWay!=null && isCorrectWayTriggerd == false)

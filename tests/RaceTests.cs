@@ -15,10 +15,10 @@ public class RaceTests : SceneTest
 	[Fact]
 	public void rankingOrdersByLapThenCheckpointThenDistanceWhateverTheCarsOrder()
 	{
-		// name -> lap, next checkpoint, angle round the track; A is nearer its checkpoint than B, D nearer than E.
+		// name -> lap, next checkpoint, angle round the track; A is nearer its checkpoint than B; D, a lap behind, is nearer than You to their checkpoint.
 		var cars = new Dictionary<string, (int lap, int checkpoint, float angle)>
 		{
-			["A"] = (2, 2, 260), ["B"] = (2, 2, 240), ["You"] = (2, 1, 150), ["D"] = (1, 3, 80), ["E"] = (1, 3, 60),
+			["A"] = (2, 2, 260), ["B"] = (2, 2, 240), ["You"] = (2, 1, 150), ["D"] = (1, 1, 170), ["E"] = (1, 1, 100),
 		};
 		System.Random random = new System.Random(7);
 		for (int run = 0; run < 30; run++)
@@ -95,22 +95,30 @@ public class RaceTests : SceneTest
 		List<string> events = new List<string>();
 		WWI_Vehical.WrongWay wrong = () => events.Add("wrong");
 		WWI_Vehical.CorrectWay correct = () => events.Add("correct");
-		WWI_Vehical.wrongWay += wrong;
-		WWI_Vehical.correctWay += correct;
-		tick(2);
-		foreach (float yaw in new float[] { 185, 185, 270, 270, 185 })
+		Action<float[]> turnTo = yaws =>
 		{
-			scene.userCar.transform.rotation = Quaternion.Euler(0, yaw, 0);
-			tick();
-		}
-		WWI_Vehical.wrongWay -= wrong;
-		WWI_Vehical.correctWay -= correct;
+			WWI_Vehical.wrongWay += wrong;
+			WWI_Vehical.correctWay += correct;
+			foreach (float yaw in yaws)
+			{
+				scene.userCar.transform.rotation = Quaternion.Euler(0, yaw, 0);
+				tick();
+			}
+			WWI_Vehical.wrongWay -= wrong;
+			WWI_Vehical.correctWay -= correct;
+		};
+		tick(2);
+		turnTo(new float[] { 185, 185, 270, 270, 185 });
 		Assert.Equal(new[] { "correct", "wrong", "correct" }, events);
 
 		Assert.Equal(0, scene.wwi.currentPoint);
 		drive(scene.userCar, 30, 40, 45, 50, 60);
 		Assert.Equal(1, scene.wwi.currentPoint);
 		Assert.Equal(scene.wwi.points[1].outSide.position, scene.wwi.arrow.transform.position);
+		// The arrow at point 1 has yaw 230: yaw 60 heads 210 degrees off it, yaw 275 lines up.
+		events.Clear();
+		turnTo(new float[] { 60, 275 });
+		Assert.Equal(new[] { "wrong", "correct" }, events);
 		drive(scene.userCar, 210, 220, 225, 230, 240);
 		Assert.Equal(1, scene.wwi.currentPoint);
 		drive(scene.userCar, 60, 50, 45, 40, 30);
