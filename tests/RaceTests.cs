@@ -115,7 +115,7 @@ public class RaceTests : SceneTest
 		drive(scene.userCar, 30, 40, 45, 50, 60);
 		Assert.Equal(1, scene.wwi.currentPoint);
 		Assert.Equal(scene.wwi.points[1].outSide.position, scene.wwi.arrow.transform.position);
-		// The arrow at point 1 has yaw 230: yaw 60 heads 210 degrees off it, yaw 275 lines up.
+		// The arrow at point 1 has yaw 230: yaw 60, less the start offset of 40, is 210 degrees off it; yaw 275 lines up.
 		events.Clear();
 		turnTo(new float[] { 60, 275 });
 		Assert.Equal(new[] { "wrong", "correct" }, events);
