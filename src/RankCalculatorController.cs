@@ -71,45 +71,45 @@ public class RankCalculatorController : MonoBehaviour {
 	{
 		// Each pass sorts what the pass before returned.
 		RankOfVehical[] sortedVehical=sortInLapWiseOrder(cVehicals,true);
-		int previousignIndex=-1;
-		int nexignIndex=-1;
+		int lapGroupEnd=-1;
+		int lapGroupStart=-1;
 
 
 		do{
-			int[] lapValuesA=getSameLapIndex(sortedVehical,previousignIndex);
-			nexignIndex=previousignIndex;
-			previousignIndex=lapValuesA[1];
+			int[] lapGroup=getSameLapIndex(sortedVehical,lapGroupEnd);
+			lapGroupStart=lapGroupEnd;
+			lapGroupEnd=lapGroup[1];
 			
 			// A lap group of one car needs no further ordering.
-			if(distanceBetweenValues(previousignIndex,nexignIndex)==1)
+			if(distanceBetweenValues(lapGroupEnd,lapGroupStart)==1)
 			{
 				continue;
 			}
 			else
 			{
-				if(nexignIndex<0)
+				if(lapGroupStart<0)
 				{
-					nexignIndex=0;
+					lapGroupStart=0;
 				}
-				// The end index is exclusive in previousignIndex, so one is taken off to give the
+				// The end index is exclusive in lapGroupEnd, so one is taken off to give the
 				// last index of the group.
-				sortedVehical=sortInCheckpointWiseOrder(sortedVehical,nexignIndex,previousignIndex-1,true);
-				int cpSecondpreviousignIndex=nexignIndex;
-				int cpSecondnexignIndex=-1;
+				sortedVehical=sortInCheckpointWiseOrder(sortedVehical,lapGroupStart,lapGroupEnd-1,true);
+				int checkpointGroupEnd=lapGroupStart;
+				int checkpointGroupStart=-1;
 				do{
-					int[] checkPointValueA=getSameCheckpointIndex(sortedVehical,cpSecondpreviousignIndex);
-					cpSecondnexignIndex=cpSecondpreviousignIndex;
+					int[] checkpointGroup=getSameCheckpointIndex(sortedVehical,checkpointGroupEnd);
+					checkpointGroupStart=checkpointGroupEnd;
 					// A checkpoint group ends with its lap group.
-					cpSecondpreviousignIndex=Math.Min(checkPointValueA[1],previousignIndex);
+					checkpointGroupEnd=Math.Min(checkpointGroup[1],lapGroupEnd);
 					
 					// Ascending, so within a checkpoint the car nearest to its next checkpoint
 					// ranks first.
-					sortedVehical=sortInDistanceWiseOrder(sortedVehical,cpSecondnexignIndex,cpSecondpreviousignIndex-1,false);
+					sortedVehical=sortInDistanceWiseOrder(sortedVehical,checkpointGroupStart,checkpointGroupEnd-1,false);
 					
-				}while(cpSecondpreviousignIndex<previousignIndex);
+				}while(checkpointGroupEnd<lapGroupEnd);
 
 			}
-		}while((previousignIndex+1)<sortedVehical.Length);
+		}while((lapGroupEnd+1)<sortedVehical.Length);
 
 
 
@@ -142,8 +142,7 @@ public class RankCalculatorController : MonoBehaviour {
 			else{
 				// Computer cars are measured from their parent transform, the user car from its
 				// own.
-				Transform tmpCarT=rangedVehicals[i].transform.parent;
-				rangedVehicals[i].distance=Vector3.Distance(findCheckpointAt(rangedVehicals[i].nextCheckPoint).localPosition,tmpCarT.localPosition);
+				rangedVehicals[i].distance=Vector3.Distance(findCheckpointAt(rangedVehicals[i].nextCheckPoint).localPosition,rangedVehicals[i].transform.parent.localPosition);
 			}
 		}
 
@@ -203,17 +202,17 @@ public class RankCalculatorController : MonoBehaviour {
 	int[] getSameCheckpointIndex(RankOfVehical[] cVehicals, int cIndex)
 	{
 		int[] rvalues=new int[2];
-		int ignoreValue=-1;
+		int groupValue=-1;
 		int counter=0;
 		if(cIndex==-1)
 		{
 			if(cVehicals.Length>0)
 			{
-				ignoreValue=cVehicals[0].nextCheckPoint;
+				groupValue=cVehicals[0].nextCheckPoint;
 				counter=0;
 				for(;counter<cVehicals.Length;counter++)
 				{
-					if(cVehicals[counter].nextCheckPoint!=ignoreValue)
+					if(cVehicals[counter].nextCheckPoint!=groupValue)
 					{
 						break;
 					}
@@ -224,18 +223,18 @@ public class RankCalculatorController : MonoBehaviour {
 		{
 			if(cVehicals.Length>0)
 			{
-				ignoreValue=cVehicals[cIndex].nextCheckPoint;
+				groupValue=cVehicals[cIndex].nextCheckPoint;
 				counter=cIndex;
 				for(;counter<cVehicals.Length;counter++)
 				{
-					if(cVehicals[counter].nextCheckPoint!=ignoreValue)
+					if(cVehicals[counter].nextCheckPoint!=groupValue)
 					{
 						break;
 					}
 				}
 			}
 		}
-		rvalues[0]=ignoreValue;
+		rvalues[0]=groupValue;
 		rvalues[1]=counter;
 		return rvalues;
 	}
@@ -301,17 +300,17 @@ public class RankCalculatorController : MonoBehaviour {
 	int[] getSameLapIndex(RankOfVehical[] cVehicals, int cIndex)
 	{
 		int[] rvalues=new int[2];
-		int ignoreValue=-1;
+		int groupValue=-1;
 		int counter=0;
 		if(cIndex==-1)
 		{
 			if(cVehicals.Length>0)
 			{
-				ignoreValue=cVehicals[0].currentLap;
+				groupValue=cVehicals[0].currentLap;
 				counter=0;
 				for(;counter<cVehicals.Length;counter++)
 				{
-					if(cVehicals[counter].currentLap!=ignoreValue)
+					if(cVehicals[counter].currentLap!=groupValue)
 					{
 						break;
 					}
@@ -322,18 +321,18 @@ public class RankCalculatorController : MonoBehaviour {
 		{
 			if(cVehicals.Length>0)
 			{
-				ignoreValue=cVehicals[cIndex].currentLap;
+				groupValue=cVehicals[cIndex].currentLap;
 				counter=cIndex;
 				for(;counter<cVehicals.Length;counter++)
 				{
-					if(cVehicals[counter].currentLap!=ignoreValue)
+					if(cVehicals[counter].currentLap!=groupValue)
 					{
 						break;
 					}
 				}
 			}
 		}
-		rvalues[0]=ignoreValue;
+		rvalues[0]=groupValue;
 		rvalues[1]=counter;
 		return rvalues;
 	}
