@@ -18,9 +18,9 @@ public class VehicalFunctionality : MonoBehaviour {
 	
 
 	void Update () {
-		if(Physics.Raycast(transform.position,transform.TransformDirection(new Vector3(0,-1,0)), out RaycastHit hit,rayDistance,raycastCollideLayer))
+		if(Physics.Raycast(transform.position,transform.TransformDirection(Vector3.down), out RaycastHit hit,rayDistance,raycastCollideLayer))
 		{
-			Debug.DrawRay(transform.position,transform.TransformDirection(new Vector3(0,-1,0))*hit.distance,Color.yellow);
+			Debug.DrawRay(transform.position,transform.TransformDirection(Vector3.down)*hit.distance,Color.yellow);
 			// The paired flags make each event fire once per change, not every frame.
 			if(isEnterTriggered==false)
 			{
@@ -33,7 +33,7 @@ public class VehicalFunctionality : MonoBehaviour {
 			}
 		}
 		else{
-			Debug.DrawRay(transform.position,transform.TransformDirection(new Vector3(0,-1,0))*rayDistance,Color.white);
+			Debug.DrawRay(transform.position,transform.TransformDirection(Vector3.down)*rayDistance,Color.white);
 			if(isExitTriggered==false)
 			{
 				isExitTriggered=true;

@@ -90,7 +90,7 @@ public class VehicalSelectionController : MonoBehaviour
 
         // Rotation is reset before the tween is enabled so each visit starts the camera from the
         // same angle.
-        cameraSphere.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
+        cameraSphere.transform.localRotation = Quaternion.Euler(Vector3.zero);
         cameraSphere.GetComponent<TweenRotation>().enabled = true;
 
        ribbonsParticals.Play();
@@ -99,7 +99,7 @@ public class VehicalSelectionController : MonoBehaviour
 
     void OnDisable()
     {
-        cameraSphere.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
+        cameraSphere.transform.localRotation = Quaternion.Euler(Vector3.zero);
         cameraSphere.GetComponent<TweenRotation>().enabled = false;
 
         for (int i = 0; i < vehicals.Length; i++)
