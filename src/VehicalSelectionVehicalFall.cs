@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class VehicalSelectionVehicalFall : MonoBehaviour {
+public class VehicalSelectionVehicalFall : MonoBehaviour {
 
 	public ParticleSystem[] waterParticals;
 	Vector3 startingPos;
